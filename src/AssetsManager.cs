@@ -32,7 +32,25 @@ public class AssetsManager : MonoBehaviour
 
     public static void init()
     {
-       
+        xml = new XmlDocument();
+        xml.Load(Application.dataPath + xmlPath + xmlName);
+        XmlNodeList cars = xml.GetElementsByTagName("car");
+        carData = new CarModel[cars.Count + 1];
+        for (int i = 0; i < cars.Count; i++)
+        {
+            XmlElement car = (XmlElement)cars[i];
+            CarModel model = new CarModel();
+            model.carName = car.GetAttribute("carName");
+            model.life = car.GetAttribute("life");
+            model.aSpeed = car.GetAttribute("aSpeed");
+            model.maxSpeed = car.GetAttribute("maxSpeed");
+            model.control = car.GetAttribute("control");
+            model.price = car.GetAttribute("price");
+            // A car bought earlier stays unlocked (GameConfig.unlockCar saves it).
+            model.unLock = car.GetAttribute("unLock") == "true" || PlayerPrefs.GetInt("unlock" + (i + 1)) == 1;
+            carData[i + 1] = model;
+        }
+        isLoad = true;
     }
 
     public static bool carIsLock(int index)

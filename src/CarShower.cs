@@ -70,14 +70,14 @@ public class CarShower : MonoBehaviour
                 teached = false;
                 // A right swipe goes to the previous car, a left swipe to the next.
                 prevCar();
-                SelectCarUI.instance.changeSelect();
+                SelectCar_UI.instance.changeSelect();
             }
             else if (oldLocal.x - Input.GetTouch(0).position.x > 100)
             {
                 oldLocal.x = Input.GetTouch(0).position.x;
                 teached = false;
                 nextCar();
-                SelectCarUI.instance.changeSelect();
+                SelectCar_UI.instance.changeSelect();
             }
         }
     }

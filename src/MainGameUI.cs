@@ -30,9 +30,8 @@ public class MainGameUI : MonoBehaviour {
         instance = this;
     }
     void Start () {
-        // Sets the life bar from lives lost, while Update later fills it from lives left (life *
-        // 0.333), so the two disagree until the first Update.
-        life_Fill.fillAmount = (3-Player.life) * 0.333f; 
+        // Fills the life bar from lives left, as Update does.
+        life_Fill.fillAmount = Player.life * 0.333f; 
         itemIcon1.SetActiveRecursively(false);
         itemIcon2.SetActiveRecursively(false);
         itemIcon3.SetActiveRecursively(false);
@@ -157,6 +156,7 @@ public class MainGameUI : MonoBehaviour {
         // Race time is measured from here, after the countdown, not from scene load.
         Player.gameTime = Time.time;
         Player.gameState = Constant.State_Normal;
+        SoundsManager.instance.Run_Sound();
 	}
 
     void gamePause()

@@ -34,7 +34,7 @@ public class MainGame_UI : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-		life_Fill.fillAmount = (3 - Player.life) * 0.333f;
+		life_Fill.fillAmount = Player.life * 0.333f;
 		itemIcon1.SetActiveRecursively(false);
 		itemIcon2.SetActiveRecursively(false);
 		itemIcon3.SetActiveRecursively(false);
@@ -252,6 +252,7 @@ public class MainGame_UI : MonoBehaviour {
 		readyPanel.SetActiveRecursively(false);
 		Player.gameTime = Time.time;
 		Player.gameState = Constant.State_Normal;
+		SoundsManager.instance.Run_Sound();
 	}
 	
 	public void gameOver()

@@ -100,11 +100,11 @@ public class SelectCarUI : MonoBehaviour {
             return;
         }
         Debug.Log("carData=" + carData.ToString());
-		// All four stat bars are sized from aSpeed at 45 units per point; 3 gives a width of 135.
+		// Each stat bar is sized from its own stat at 45 units per point; 3 gives a width of 135.
 		ACC_label.transform.localScale = new Vector3(int.Parse(carData.aSpeed)*45,25,1);
-		SPD_label.transform.localScale = new Vector3(int.Parse(carData.aSpeed) * 45,25,1);
-		LIFE_label.transform.localScale = new Vector3(int.Parse(carData.aSpeed) * 45,25,1);
-		CTRL_label.transform.localScale = new Vector3(int.Parse(carData.aSpeed) * 45,25,1);
+		SPD_label.transform.localScale = new Vector3(int.Parse(carData.maxSpeed) * 45,25,1);
+		LIFE_label.transform.localScale = new Vector3(int.Parse(carData.life) * 45,25,1);
+		CTRL_label.transform.localScale = new Vector3(int.Parse(carData.control) * 45,25,1);
 		CoinNum_label.text = PlayerPrefs.GetInt("coins")+"";
 	    // carIsLock returns the unLock flag, so true here means the car is owned.
 	    Price_label.text = AssetsManager.carIsLock(CarShower.selecetIndex)?"OWNED":""+carData.price;

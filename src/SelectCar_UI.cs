@@ -116,14 +116,14 @@ public class SelectCar_UI : MonoBehaviour {
 			return;
 		Debug.Log("carData="+carData);
 		ACC_label.transform.localScale = new Vector3(1,1,1);
-		// Bar width is the stat times 45 at a fixed height of 25. A stat of 4 gives 180.
+		// Each bar's width is its own stat times 45 at a fixed height of 25. A stat of 4 gives 180.
 		ACC_label.transform.localScale = new Vector3(int.Parse(carData.aSpeed)*45,25,1);
 		
-		SPD_label.transform.localScale = new Vector3(int.Parse(carData.aSpeed)*45,25,1);
+		SPD_label.transform.localScale = new Vector3(int.Parse(carData.maxSpeed)*45,25,1);
 		
-		LIFE_label.transform.localScale = new Vector3(int.Parse(carData.aSpeed)*45,25,1);
+		LIFE_label.transform.localScale = new Vector3(int.Parse(carData.life)*45,25,1);
 		
-		CTRL_label.transform.localScale = new Vector3(int.Parse(carData.aSpeed)*45,25,1);
+		CTRL_label.transform.localScale = new Vector3(int.Parse(carData.control)*45,25,1);
 		
 		CoinNum_label.text = PlayerPrefs.GetInt("coins")+string.Empty;
 		// When carIsLock is true the label reads "OWNED" and Play replaces Buy.

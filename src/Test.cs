@@ -3,8 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// A trigger handler on police, traffic and enemy cars. What a hit costs depends on the tag and the
-/// player's protections.
+/// A trigger handler on police, traffic and enemy cars, and on power-up items (isBonus). What a hit
+/// costs depends on the tag and the player's protections.
 /// </summary>
 public class Test : MonoBehaviour {
 
@@ -26,6 +26,14 @@ public class Test : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider other) {
 		if (other.gameObject.tag == "Player") {
+
+			// An item on the road: driving through it starts its power-up and costs no life.
+			if(isBonus){
+
+				takeBonus();
+
+				return;
+			}
 
 			// A police hit costs a life even while invincible or during any power-up.
 			if(_gameObejct.tag == "Police"){
@@ -97,6 +105,37 @@ public class Test : MonoBehaviour {
 		
 	}
 
+
+	/// <summary>
+	/// BonusType 1 is invisibility, 2 the magnet and 3 the boost; each runs 15 s from its start time.
+	/// </summary>
+	void takeBonus(){
+
+		switch(BonusType){
+			case 1:
+				Player.powerup_invisible=true;
+				Player.powerupTime_yinshen=Time.time;
+				// See-through while invisible; powerupControl puts "Unlit/Texture" back.
+				Player.getSelectedCar().GetComponentInChildren<MeshRenderer>().material.shader=Shader.Find("Transparent/Diffuse");
+				break;
+			case 2:
+				Player.powerup_megnet=true;
+				Player.powerupTime_xitie=Time.time;
+				break;
+			case 3:
+				Player.powerup_invincible=true;
+				Player.powerupTime_jiasu=Time.time;
+				break;
+		}
+
+		Player.addItem(1);
+
+		ItemManager.ItemId=0;
+
+		Player.powerupTime=Time.time;
+
+		Destroy(_gameObejct);
+	}
 
 	private bool checkIsEnemy(GameObject other){
 	
