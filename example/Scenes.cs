@@ -105,7 +105,7 @@ public static class Scenes
 			wheels._R2 = Obj("R2", car);
 		}
 
-		GameObject police = Car("Police", "Police", 100);
+		GameObject police = Car("Police", "Police", 130);
 		police.transform.position = new Vector3(0, 3, -150);
 		for (int i = 1; i <= 5; i++) Car("Enemy" + i, "Enemy", 50).transform.position = new Vector3(0, 3, -1000);
 
