@@ -108,7 +108,16 @@ namespace UnityEngine
 
 		public static void Seed(int seed) { Random.source = new System.Random(seed); }
 
-		public static void ClearSaved() { PlayerPrefs.ints.Clear(); }
+		// A first start: nothing saved, logged or held down.
+		public static void Reset()
+		{
+			PlayerPrefs.ints.Clear();
+			Input.touches.Clear();
+			Input.acceleration = new Vector3(0, 0, 0);
+			log.Clear();
+			errors.Clear();
+			quit = false;
+		}
 
 		// The components of type T on active objects, in scene order.
 		public static List<T> All<T>() where T : Component
