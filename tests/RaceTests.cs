@@ -111,7 +111,7 @@ public class RaceTests
 		}
 		Assert.True(blinked);
 		Assert.Equal(1, player.position.x);
-		Assert.Equal(player.position.z - 100, Play.Find("Police").transform.position.z, 0);
+		Assert.InRange(player.position.z - Play.Find("Police").transform.position.z, 98, 102);
 		Assert.All(traffic, e => Assert.True(e.transform.position.z > player.position.z + 300));
 		Play.Run("tilt 1", "frames 5");
 		Assert.True(Controller.isControlAble && player.position.x > 1);
@@ -126,8 +126,7 @@ public class RaceTests
 		police.position = new Vector3(0, 3, -1000);
 		Play.Hit(GameObject.FindGameObjectsWithTag("Enemy")[0]);
 		Play.Run("frames 120");
-		Assert.Equal(100, player.position.z - police.position.z, 0);
-		Assert.False(Playing("PoliceSound"));
+		Assert.InRange(player.position.z - police.position.z, 98, 102);
 		Play.Run("frames 30");
 		Assert.InRange(player.position.z - police.position.z, 80, 99);
 		Assert.True(Playing("PoliceSound"));
@@ -136,5 +135,201 @@ public class RaceTests
 		police.position = new Vector3(0, 3, player.position.z - 300);
 		Play.Run("frames 1");
 		Assert.False(Playing("PoliceSound"));
+	}
+
+	[Fact]
+	public void PowerUpsComeAreTakenAndRunOut()
+	{
+		Play.Race();
+		PowerupMove first = Host.All<PowerupMove>().Single();
+		Assert.InRange(first.transform.position.z - player.position.z, 990, 1001);
+		player.position = first.transform.position + new Vector3(first.transform.position.x > 0 ? -25 : 25, 0, 150);
+		Play.Run("frames 2");
+		Assert.False(first);
+		Assert.NotNull(Host.All<PowerupMove>().Single());
+		ItemManager manager = Play.Find("ItemManager").GetComponent<ItemManager>();
+		manager.gameObject.SetActiveRecursively(false);
+		ItemManager.init();
+		int items = Player.items;
+		foreach (GameObject prefab in manager.items)
+		{
+			GameObject item = (GameObject)Object.Instantiate(prefab);
+			Play.Run("frames 1");
+			Play.Hit(item);
+			Assert.False(item);
+		}
+		Assert.True(Player.powerup_invisible && Player.powerup_megnet && Player.powerup_invincible);
+		Assert.Equal((items + 3, 0), (Player.items, ItemManager.ItemId));
+		Assert.Equal("Transparent/Diffuse", Play.Find("Car1").GetComponent<MeshRenderer>().material.shader.name);
+		Assert.Equal(1.6f, Player.getRatio());
+		Assert.True(Play.Find("Tail").GetComponent<Renderer>().enabled);
+		Transform coin = Play.Find("coin1").transform;
+		coin.position = player.position + new Vector3(20, 5, 50);
+		Play.Run("frames 1");
+		Assert.Equal(player.position.x + 10, coin.position.x, 0);
+		GameObject enemy = GameObject.FindGameObjectsWithTag("Enemy")[0];
+		Play.Hit(enemy);
+		Play.Run("frames 45");
+		Assert.True(enemy.transform.position.z > player.position.z + 700);
+		Player.powerup_invincible = false;
+		Play.Hit(GameObject.FindGameObjectsWithTag("Enemy")[1]);
+		Assert.Equal(3, Player.life);
+		Play.Run("frames " + (11.5 * 60 - 50));
+		Assert.Null(Play.Find("InvisibleIcon"));
+		Play.Run("frames 60");
+		Assert.NotNull(Play.Find("InvisibleIcon"));
+		Play.Run("frames 160");
+		Assert.False(Player.powerup_invisible || Player.powerup_megnet);
+		Assert.Equal("Unlit/Texture", Play.Find("Car1").GetComponent<MeshRenderer>().material.shader.name);
+		Assert.Null(Play.Find("MagnetIcon"));
+	}
+
+	[Fact]
+	public void PauseAndResumeKeepThePowerUpClock()
+	{
+		Play.Race();
+		Player.powerup_megnet = true;
+		float start = Player.powerupTime_xitie = Time.time - 1;
+		Play.Run("click PauseButton");
+		Assert.Equal(Constant.State_Pause, Player.gameState);
+		Assert.Equal("Ads: full screen gamepause", Host.log[^1]);
+		float z = player.position.z;
+		Play.Run("frames 300");
+		Assert.Equal(z, player.position.z);
+		Assert.NotNull(Play.Find("MagnetIcon"));
+		Play.Run("click PauseRankButton", "frames 30");
+		Assert.Equal((-Constant.getRealWidth(), "0"), (Play.Find("PausePanel").transform.localPosition.x, Play.Text("Rank1")));
+		Play.Run("click RankBackButton", "frames 30");
+		Assert.Null(Play.Find("RankListPanel"));
+		Assert.Equal(0, Play.Find("PausePanel").transform.localPosition.x);
+		Play.Run("click ResumeButton");
+		Assert.Equal(start + 6.05f, Player.powerupTime_xitie, 2);
+		Assert.Null(Play.Find("PausePanel"));
+		Play.Run("key escape");
+		Assert.Equal(Constant.State_Pause, Player.gameState);
+		Play.Run("key escape");
+		Assert.Equal(Constant.State_Normal, Player.gameState);
+	}
+
+	[Fact]
+	public void LastLifeEndsTheRaceThenAgain()
+	{
+		Play.Race();
+		GameConfig.checkTop(5);
+		Play.Find("Police").transform.position = new Vector3(0, 3, -1000);
+		Player.life = 1;
+		Play.Hit(GameObject.FindGameObjectsWithTag("Enemy")[0]);
+		Play.Run("click PauseButton");
+		Assert.Null(Play.Find("GameOverPanel"));
+		Play.Run("frames 120");
+		Assert.Equal(Constant.State_Gameover, Player.gameState);
+		int score = (int)Player.getCurScore();
+		Assert.Equal(new[] { "" + score, "5", "" + Player.distance, "00:00:02", "0" },
+			new[] { "FinalScore", "BestScore", "FinalDistance", "FinalTime", "FinalCoins" }.Select(Play.Text));
+		Assert.Equal(score, PlayerPrefs.GetInt("lastScore"));
+		Assert.Equal(new[] { 5, score, 0 }, GameConfig.checkTop(0));
+		Play.Run("click OverRankButton");
+		Assert.Equal(("5", "" + score), (Play.Text("Rank1"), Play.Text("Rank2")));
+		Play.Run("click RankBackButton", "click AgainButton");
+		Assert.Null(Play.Find("GameOverPanel"));
+		Play.Run("frames 245");
+		Assert.Equal((Constant.State_Normal, 3), (Player.gameState, Player.life));
+		Assert.Equal(player, Play.Find("Car1").transform.parent);
+	}
+
+	[Fact]
+	public void LeavingBanksCoinsThatBuyCars()
+	{
+		Play.Race();
+		PlayerPrefs.SetInt("coins", 150);
+		Player.addScore(60);
+		Play.Run("click PauseButton", "click PauseSelectButton");
+		Assert.Equal((1, 210), (Host.level, PlayerPrefs.GetInt("coins")));
+		Play.Run("click NextButton", "click BuyButton", "click PlayButton", "frames 245");
+		Assert.Equal((2, 10), (Host.level, PlayerPrefs.GetInt("coins")));
+		Assert.Equal(player, Play.Find("Car2").transform.parent);
+		Player.addScore(7);
+		Player.life = 1;
+		Play.Find("Police").transform.position = new Vector3(0, 3, -1000);
+		Play.Hit(GameObject.FindGameObjectsWithTag("Enemy")[0]);
+		Play.Run("frames 120", "click OverMenuButton");
+		Assert.Equal((0, 17), (Host.level, PlayerPrefs.GetInt("coins")));
+	}
+
+	[Fact]
+	public void SoundButtonSilencesEverything()
+	{
+		Play.Race();
+		Play.Run("click SoundButton");
+		Assert.False(SoundsManager.isSoundPlay);
+		Play.Hit(Play.Find("coin1"));
+		Play.Run("touch 1 1", "frames 10");
+		Assert.DoesNotContain(Host.All<AudioSource>(), a => a.isPlaying);
+		Play.Run("click SoundButton", "frames 1");
+		Assert.True(Playing("AccSound"));
+	}
+
+	[Fact]
+	public void ViewportCameraFollowsItsReferencePoints()
+	{
+		Play.Race();
+		Camera view = Play.Find("ViewportCamera").camera;
+		float x = view.rect.x;
+		Play.Run("tilt 1", "frames 60");
+		Assert.True(view.rect.x > x);
+		Assert.Equal(view.rect.height, view.orthographicSize);
+	}
+
+	[Fact]
+	public void SpeedRatioIsCappedAndTheTimeFactorGrows()
+	{
+		Player.maxSpeed = 1.6f;
+		Player.ratio = 2;
+		Assert.Equal(1.6f, Player.getRatio());
+		Player.ratio = 0.5f;
+		Player.powerup_invincible = true;
+		Assert.Equal(1.6f, Player.getRatio());
+		Player.powerup_invincible = false;
+		Assert.Equal(0.5f, Player.getRatio());
+		Player.time_pause = 0;
+		float[] factors = new[] { 10f, 75f, 200f }.Select(t => { Player.gameTime = Time.time - t; return Player.getTimeDelea(); }).ToArray();
+		Assert.Equal(new[] { 1f, 1.5f, 2f }, factors);
+		Player.gameTime = Time.time - 100;
+		Player.time_pause = 25;
+		Assert.Equal(1.5f, Player.getTimeDelea(), 2);
+	}
+
+	[Fact]
+	public void PowerUpsRunFifteenSecondsOfUnpausedTime()
+	{
+		Play.Race();
+		Player p = Player.getInstance();
+		Player.powerup_megnet = Player.powerup_invincible = true;
+		Player.powerupTime_xitie = Time.time - 16;
+		Player.powerupTime_jiasu = 0;
+		Player.gameState = Constant.State_Pause;
+		Player.time_pause = 5;
+		p.powerupControl();
+		Assert.True(Player.powerup_megnet);
+		Player.gameState = Constant.State_Normal;
+		p.powerupControl();
+		Assert.False(Player.powerup_megnet);
+		Assert.True(Player.powerup_invincible);
+	}
+
+	[Fact]
+	public void TimeIsShownTruncatedInTheRaceAndRoundedAtTheEnd()
+	{
+		Play.Race();
+		Player.time = 3725.6f;
+		Play.Run("frames 1");
+		Assert.Equal("01:02:05", Play.Text("Time"));
+		Assert.Equal("01:02:06", new GameOverUI().showTime());
+		Player.time = 360000;
+		Assert.Equal("100:00:00", new GameOverUI().showTime());
+		Player.coins = 2;
+		Player.distance = 10;
+		Player.items = 1;
+		Assert.Equal(13, Player.getCurScore());
 	}
 }

@@ -72,7 +72,10 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in live)
 				if (Running(b) && !b.started) { b.started = true; Call(b, "Start"); }
 			if (input != null) input();
+			// Triggers come from the physics step, whose time is the last fixed step: a frame behind.
+			Time.time = (frame - 1) / 60f;
 			Triggers();
+			Time.time = frame / 60f;
 			foreach (MonoBehaviour b in live) if (Running(b)) Call(b, "Update");
 			foreach (MonoBehaviour b in live)
 				foreach (Routine r in b.routines.ToArray())
