@@ -13,7 +13,10 @@ public class RaceTests
 	{
 		Play.Fresh();
 		PlayerPrefs.SetInt("coins", 1000);
-		Play.Run("click PlayButton", "click NextButton", "click BuyButton", "click PlayButton", "frames 2");
+		Play.Run("click PlayButton", "click NextButton", "click BuyButton");
+		Player.life = 2;
+		Play.Run("click PlayButton", "frames 2");
+		Assert.Equal(0.666f, MainGame_UI.instance.life_Fill.fillAmount);
 		Assert.Equal(player, Play.Find("Car2").transform.parent);
 		Assert.Null(Play.Find("Car1"));
 		Assert.Equal((2.2f, 3, 3, 3), (Player.maxSpeed, Player.aSpeed, Player.control, Player.life));

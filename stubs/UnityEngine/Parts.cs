@@ -60,6 +60,7 @@ namespace UnityEngine
 		public Rect pixelInset;
 	}
 
+	// Plays until stopped: the placeholders have no clip, so no length.
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1;
