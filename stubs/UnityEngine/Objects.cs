@@ -21,10 +21,10 @@ namespace UnityEngine
 			return Host.Clone(original, position, rotation);
 		}
 
-		// Takes effect at the end of the frame; null is harmless.
+		// Removes a GameObject at the end of the frame; null is harmless.
 		public static void Destroy(Object obj)
 		{
-			if (obj) Host.doomed.Add(obj as GameObject ?? ((Component)obj).gameObject);
+			if (obj) Host.doomed.Add((GameObject)obj);
 		}
 	}
 
