@@ -29,7 +29,7 @@ public class iTween : MonoBehaviour
 	static void Launch(GameObject target, string kind, Hashtable args)
 	{
 		iTween tween = null;
-		foreach (iTween t in Host.All<iTween>()) if (t.gameObject == target && t.kind == kind) tween = t;
+		foreach (Component c in target.components) if (c is iTween && ((iTween)c).kind == kind) tween = (iTween)c;
 		if (tween == null) tween = target.AddComponent<iTween>();
 		tween.kind = kind;
 		tween.local = args.ContainsKey("islocal") && (bool)args["islocal"];
