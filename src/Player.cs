@@ -187,6 +187,8 @@ public class Player : MonoBehaviour {
 		
 		coins = 0;
 
+		items = 0;
+
 		ItemManager.ItemId = 0;
 
 		powerup_invincible = false;

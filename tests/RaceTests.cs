@@ -220,6 +220,10 @@ public class RaceTests
 		Play.Race();
 		GameConfig.checkTop(5);
 		Play.Find("Police").transform.position = new Vector3(0, 3, -1000);
+		GameObject magnet = (GameObject)Object.Instantiate(Play.Find("ItemManager").GetComponent<ItemManager>().items[1]);
+		Play.Run("frames 1");
+		Play.Hit(magnet);
+		Assert.Equal(1, Player.items);
 		Player.life = 1;
 		Play.Hit(GameObject.FindGameObjectsWithTag("Enemy")[0]);
 		Play.Run("click PauseButton");
@@ -237,6 +241,7 @@ public class RaceTests
 		Assert.Null(Play.Find("GameOverPanel"));
 		Play.Run("frames 245");
 		Assert.Equal((Constant.State_Normal, 3), (Player.gameState, Player.life));
+		Assert.Equal(Player.distance, Player.getCurScore());
 		Assert.Equal(player, Play.Find("Car1").transform.parent);
 	}
 
