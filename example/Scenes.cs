@@ -219,7 +219,8 @@ public static class Scenes
 		return car;
 	}
 
-	// A road piece 100 long: start and end on its ends, Cube its trigger box.
+	// A road piece 100 long: start and end on its ends, Cube its trigger box, and a rail on each
+	// side, just outside the outer lanes (the car's x is kept within -24..26).
 	static GameObject Road(string name)
 	{
 		GameObject road = Obj(name);
@@ -228,6 +229,13 @@ public static class Scenes
 		Obj("start", road).transform.localPosition = new Vector3(0, 0, -50);
 		Obj("end", road).transform.localPosition = new Vector3(0, 0, 50);
 		Box(Obj("Cube", road), 100, 200, 100);
+		foreach (float x in new float[] { -30, 32 })
+		{
+			GameObject rail = Obj("Rail", road);
+			rail.transform.localPosition = new Vector3(x, -19.5f, 0);
+			Box(rail, 4, 20, 100);
+			Add<RailTrigger>(rail);
+		}
 		return Host.Prefab(road);
 	}
 

@@ -78,6 +78,21 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void RailsTurnTheCarBackUnlessInvincible()
+	{
+		Play.Race();
+		player.rotation = Quaternion.Euler(0, 30, 0);
+		Play.Run("tilt 1", "frames 60");
+		Assert.InRange(player.eulerAngles.y, 1, 29);
+		player.rotation = Quaternion.Euler(0, 30, 0);
+		Player.invincible = true;
+		Player.colliderTime = Time.time + 60;
+		Play.Run("tilt -1", "frames 150");
+		Assert.Equal(-24, player.position.x);
+		Assert.Equal(30, player.eulerAngles.y, 2);
+	}
+
+	[Fact]
 	public void CoinsAddUpAndTheSixthLaysANewRow()
 	{
 		Play.Race();
