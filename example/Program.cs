@@ -72,6 +72,12 @@ public static class Program
 				+ " behind" + (Player.invincible ? ", invincible" : "") + (Player.isAcc ? ", accelerating" : "")
 				+ (Player.powerup_invisible ? ", invisible" : "") + (Player.powerup_megnet ? ", magnet" : "") + (Player.powerup_invincible ? ", boost" : ""));
 			s.AppendLine("camera at " + Camera.main.transform.position + ", road pieces " + Host.All<SmoothMove>().Count);
+			System.Func<Transform, string> ahead = t => "x " + t.position.x.ToString("F0") + " ahead " + (t.position.z - p.z).ToString("F0");
+			s.AppendLine("traffic: " + string.Join(", ", GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.name + " " + ahead(e.transform))));
+			s.AppendLine("coins: " + string.Join(", ", Host.All<CoinTrigger>().Select(c => ahead(c.transform))));
+			string[] powerUps = { "invisibility", "magnet", "boost" };
+			s.AppendLine("power-up: " + string.Join(", ", Host.All<PowerupMove>().Select(i => powerUps[i.GetComponent<Test>().BonusType - 1] + " " + ahead(i.transform))));
+			s.AppendLine("frame rate " + GameObject.Find("Debug").guiText.text);
 		}
 		s.AppendLine("sounds: " + string.Join(" ", Host.All<AudioSource>().Where(a => a.isPlaying).Select(a => a.gameObject.name)));
 		return s.ToString();
