@@ -253,30 +253,37 @@ namespace UnityEngine
 			Debug.Log("Exception: " + e);
 		}
 
+		// Each box's place and size are read once, and again after a trigger message, as only a
+		// script run by one can move a box during the step.
 		static void Triggers()
 		{
 			List<BoxCollider> boxes = All<BoxCollider>();
 			HashSet<Collider> present = new HashSet<Collider>(boxes);
 			contacts.RemoveWhere(c => !present.Contains(c.Item1) || !present.Contains(c.Item2));
+			Vector3[] at = null, size = null;
+			Action measure = () =>
+			{
+				at = boxes.Select(b => b.transform.position).ToArray();
+				size = boxes.Select(b => Vector3.Scale(b.size, b.transform.lossyScale)).ToArray();
+			};
+			measure();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
 				{
 					(Collider, Collider) pair = (boxes[i], boxes[j]);
-					if (Overlap(boxes[i], boxes[j]))
+					if (Overlap(at[i] - at[j], size[i], size[j]))
 					{
-						if (contacts.Add(pair)) { Send(boxes[i], boxes[j], "OnTriggerEnter"); Send(boxes[j], boxes[i], "OnTriggerEnter"); }
+						if (contacts.Add(pair)) { Send(boxes[i], boxes[j], "OnTriggerEnter"); Send(boxes[j], boxes[i], "OnTriggerEnter"); measure(); }
 					}
-					else if (contacts.Remove(pair)) { Send(boxes[i], boxes[j], "OnTriggerExit"); Send(boxes[j], boxes[i], "OnTriggerExit"); }
+					else if (contacts.Remove(pair)) { Send(boxes[i], boxes[j], "OnTriggerExit"); Send(boxes[j], boxes[i], "OnTriggerExit"); measure(); }
 				}
 		}
 
-		static bool Overlap(BoxCollider a, BoxCollider b)
+		static bool Overlap(Vector3 d, Vector3 sa, Vector3 sb)
 		{
-			Vector3 pa = a.transform.position, pb = b.transform.position;
-			Vector3 sa = Vector3.Scale(a.size, a.transform.lossyScale), sb = Vector3.Scale(b.size, b.transform.lossyScale);
-			return Math.Abs(pa.x - pb.x) * 2 < Math.Abs(sa.x) + Math.Abs(sb.x)
-				&& Math.Abs(pa.y - pb.y) * 2 < Math.Abs(sa.y) + Math.Abs(sb.y)
-				&& Math.Abs(pa.z - pb.z) * 2 < Math.Abs(sa.z) + Math.Abs(sb.z);
+			return Math.Abs(d.x) * 2 < Math.Abs(sa.x) + Math.Abs(sb.x)
+				&& Math.Abs(d.y) * 2 < Math.Abs(sa.y) + Math.Abs(sb.y)
+				&& Math.Abs(d.z) * 2 < Math.Abs(sa.z) + Math.Abs(sb.z);
 		}
 
 		static void Send(Collider to, Collider other, string message)
