@@ -24,7 +24,8 @@ public class Test : MonoBehaviour {
 
 	}
 	
-	void OnTriggerEnter(Collider other) {
+	// A coroutine, so the police crash below plays out over frames.
+	IEnumerator OnTriggerEnter(Collider other) {
 		if (other.gameObject.tag == "Player") {
 
 			// An item on the road: driving through it starts its power-up and costs no life.
@@ -32,7 +33,7 @@ public class Test : MonoBehaviour {
 
 				takeBonus();
 
-				return;
+				yield break;
 			}
 
 			// A police hit costs a life even while invincible or during any power-up.
@@ -51,7 +52,7 @@ public class Test : MonoBehaviour {
 					for(int i=0;i<360;i+=8){
 						// 45 steps (0 to 352°): in total the player shifts 4.5 in x and 11.25 in
 						// z, then the rotation is reset.
-						Controller.Wait(0.01f);
+						yield return new WaitForSeconds(0.01f);
 
 						other.gameObject.transform.rotation=Quaternion.AngleAxis(i*flag,new Vector3(0,1,0));
 

@@ -149,7 +149,10 @@ public class RaceTests
 		Assert.InRange(player.position.z - police.position.z, 80, 99);
 		Assert.True(Playing("PoliceSound"));
 		Play.Hit(police.gameObject);
-		Assert.Equal(1, Player.life);
+		Play.Run("frames 5");
+		Assert.InRange(player.eulerAngles.y, 1, 359);
+		Play.Run("frames 60");
+		Assert.Equal((1, 0f), (Player.life, player.eulerAngles.y));
 		police.position = new Vector3(0, 3, player.position.z - 300);
 		Play.Run("frames 1");
 		Assert.False(Playing("PoliceSound"));

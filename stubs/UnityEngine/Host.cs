@@ -286,10 +286,12 @@ namespace UnityEngine
 				&& Math.Abs(d.z) * 2 < Math.Abs(sa.z) + Math.Abs(sb.z);
 		}
 
+		// A handler written as a coroutine runs on as one, from frame to frame.
 		static void Send(Collider to, Collider other, string message)
 		{
 			if (to.gameObject.destroyed) return;
-			foreach (MonoBehaviour b in to.gameObject.components.OfType<MonoBehaviour>().ToArray()) Call(b, message, other);
+			foreach (MonoBehaviour b in to.gameObject.components.OfType<MonoBehaviour>().ToArray())
+				if (Call(b, message, other) is IEnumerator routine) b.StartCoroutine(routine);
 		}
 	}
 }
