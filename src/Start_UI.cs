@@ -92,7 +92,5 @@ public class Start_UI : MonoBehaviour
 	void OnRateClick()
 	{
 		AdunionIns.Instance.ShowFullScreenAdCs("gamedetail");
-		
-		GameConfig.QuitGame();
 	}
 }

@@ -41,7 +41,7 @@ public class SelectTests
 		Assert.Equal(new[] { "Ads: full screen gamestart", "Ads: full screen gamedefault" }, Host.log.GetRange(Host.log.Count - 2, 2));
 		Play.Run("click RateButton");
 		Assert.Equal("Ads: full screen gamedetail", Host.log[^1]);
-		Assert.True(Host.quit);
+		Assert.False(Host.quit);
 	}
 
 	[Fact]
