@@ -6,10 +6,10 @@ public class SelectedMusic : MonoBehaviour
 
     public static SelectedMusic instance_s;
 
-    void Start()
+    void Awake()
     {
 
-        // instance_s is set in Start, so calls made before this Start finds no instance.
+        // instance_s is set in Awake, so it is there for every other script's Start.
         instance_s = this;
 
     }
