@@ -54,7 +54,7 @@ public class CarShower : MonoBehaviour
                 oldLocal.y = Input.GetTouch(0).position.y;
                 teached = true;
             }
-            else if (Input.GetTouch(0).phase == TouchPhase.Ended)
+            else if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled)
             {
                 teached = false;
             }
