@@ -286,12 +286,18 @@ namespace UnityEngine
 				&& Math.Abs(d.z) * 2 < Math.Abs(sa.z) + Math.Abs(sb.z);
 		}
 
-		// A handler written as a coroutine runs on as one, from frame to frame.
 		static void Send(Collider to, Collider other, string message)
 		{
 			if (to.gameObject.destroyed) return;
-			foreach (MonoBehaviour b in to.gameObject.components.OfType<MonoBehaviour>().ToArray())
-				if (Call(b, message, other) is IEnumerator routine) b.StartCoroutine(routine);
+			Deliver(to.gameObject, message, other);
+		}
+
+		// Calls the method on every behaviour of g that has it; one written as a coroutine runs on
+		// as one, from frame to frame.
+		internal static void Deliver(GameObject g, string name, params object[] args)
+		{
+			foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToArray())
+				if (Call(b, name, args) is IEnumerator routine) b.StartCoroutine(routine);
 		}
 	}
 }

@@ -98,14 +98,7 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		// Calls the method on every behaviour of this object that has it, as a button's message does.
-		public void SendMessage(string methodName)
-		{
-			foreach (Component c in components.ToArray())
-			{
-				IEnumerator routine = c is MonoBehaviour ? Host.Call((MonoBehaviour)c, methodName) as IEnumerator : null;
-				if (routine != null) ((MonoBehaviour)c).StartCoroutine(routine);
-			}
-		}
+		public void SendMessage(string methodName) { Host.Deliver(this, methodName); }
 	}
 
 	public class Component : Object
